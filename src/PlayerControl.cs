@@ -503,6 +503,7 @@ public class PlayerControl : MonoBehaviour {
 	}
 
 	void Update () {
+		if (Input.GetMouseButtonDown (0)) jump ();
 		// The bar spans Screen.width / 4.5 at the start and shrinks to 0 at 12 s. At 1080 px that
 		// is 240 px, then 120 px at 6 s. Negative widths are clamped.
 		sPWidth = (Screen.width / 4.5f) * (12 - sPDuration) / 12;

@@ -156,7 +156,7 @@ public class scrollingBar: MonoBehaviour {
 	/// <summary>
 	/// Distance in metres needed to clear levels 1 to 9. Any other number is returned unchanged.
 	/// </summary>
-	int scoreToArrive(int num)
+	public static int scoreToArrive(int num)
 	{
 		switch(num)
 		{
