@@ -65,6 +65,7 @@ public abstract class HostTest : System.IDisposable
 	protected static void Fall()
 	{
 		Player.transform.position = new Vector3(Player.transform.position.x, -9f, 0f);
+		Player.rigidbody2D.velocity = Vector3.zero;
 		Play("wait 0.3");
 	}
 }
