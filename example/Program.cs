@@ -42,6 +42,7 @@ public static class Program
 				case "load":
 					Application.LoadLevel(argument);
 					Engine.Frame();
+					Engine.Frame();
 					break;
 				default:
 					System.Console.WriteLine(Commands);
@@ -50,7 +51,7 @@ public static class Program
 		}
 		catch (System.Exception e)
 		{
-			System.Console.WriteLine("[error] " + e);
+			System.Console.WriteLine("[error] " + e.Message);
 		}
 	}
 }

@@ -37,6 +37,9 @@ public class PlayTests : HostTest
 		Play("wait 1");
 		Assert.InRange(Player.velocidad, 16.05f, 16.07f);
 		Assert.InRange(Player.transform.position.y, 0.49f, 0.51f);
+		Assert.NotNull(GameObject.Find("hat0"));
+		Assert.Null(GameObject.Find("hat1"));
+		Assert.Null(GameObject.Find("helmet"));
 		Assert.InRange(Player.transform.position.x, 17f, 18f);
 		Play("tap", "wait 0.1", "tap", "wait 0.1");
 		float second = Player.rigidbody2D.velocity.y;
@@ -69,7 +72,9 @@ public class PlayTests : HostTest
 	/// <summary>No other item comes to change the power under test; lives keep the run going.</summary>
 	static GameObject[] StartWithoutItems()
 	{
-		Play("load MainTitle", "load GameScene1");
+		Play("load MainTitle");
+		Application.LoadLevel("GameScene1");
+		Engine.Frame();
 		GameObject[] items = generator.gen.items;
 		generator.gen.items = new GameObject[0];
 		Play("wait 0.1");

@@ -45,7 +45,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in gameObject.components.ToArray())
-				Engine.Call(c, methodName, value);
+				if (c is MonoBehaviour) Engine.Call(c, methodName, value);
 		}
 	}
 

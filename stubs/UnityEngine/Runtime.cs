@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float time { get { return (float)Engine.now; } }
-		public static float deltaTime { get; internal set; }
+		internal static float deltaTime;
 	}
 
 	/// <summary>The Android player's screen.</summary>
@@ -42,7 +42,7 @@ namespace UnityEngine
 		public static void Vibrate() { System.Console.WriteLine("[vibrate]"); }
 	}
 
-	public enum RuntimePlatform { Android, OSXEditor }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
@@ -109,7 +109,6 @@ namespace UnityEngine
 		public static string GetString(string key) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : string.Empty; }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static void DeleteAll() { values.Clear(); }
 
 		public static void Save()
 		{
