@@ -41,6 +41,7 @@ public class PlayTests : HostTest
 		Assert.Null(GameObject.Find("hat1"));
 		Assert.Null(GameObject.Find("helmet"));
 		Assert.InRange(Player.transform.position.x, 17f, 18f);
+		Assert.Equal(30f, GameObject.Find("groundPiece").transform.position.x);
 		Play("tap", "wait 0.1", "tap", "wait 0.1");
 		float second = Player.rigidbody2D.velocity.y;
 		Play("tap");
@@ -61,6 +62,7 @@ public class PlayTests : HostTest
 		Assert.True(Find<Animator>("superPowerFlag").GetBool("hasSuperPower"));
 		Assert.Equal(0.15f, Time.timeScale);
 		Assert.Contains("[text] textFlag: ", Output);
+		Assert.Equal("power" + GameState.gs.lastItem % 7, Find<SpriteRenderer>("cuerpo_cobi").sprite.name);
 		Assert.True(Player.hasSpecialPower);
 		Play("wait 3");
 		Assert.Equal(1f, Time.timeScale);
@@ -131,6 +133,7 @@ public class PlayTests : HostTest
 		GameState.gs.life = 1;
 		GameState.gs.Guardar();
 		Play("load GameScene1", "wait 0.1");
+		Assert.Contains("[text] lives: x1", Output);
 		Fall();
 		Assert.Equal(0, GameState.gs.life);
 		Assert.Contains("[text] lives: x0", Output);
