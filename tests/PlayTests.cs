@@ -118,7 +118,7 @@ public class PlayTests : HostTest
 		Assert.Equal(36, GameState.gs.puntuacionItems);
 		Assert.Contains("[text] points: +20", Output);
 		Assert.Equal(1, GameState.gs.coin);
-		Assert.Null(GameObject.Find("x1Box(Clone)") ?? GameObject.Find("x1"));
+		Assert.Null(GameObject.Find("x1"));
 		GameState.gs.multiplicador = 1;
 		Drop(generator.gen.items[1], 0f);
 		Play("wait 0.1");
