@@ -7,6 +7,8 @@ using UnityEngine;
 public static class Scenes
 {
 	const int groundLayer = 8;
+	/// <summary>The game scenes' ground top: a player standing on it is at y -1.2, where PlayerDead puts it after a beaten level.</summary>
+	const float groundTop = -1.7f;
 
 	/// <summary>The build settings.</summary>
 	public static void Register()
@@ -88,8 +90,8 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The player runs right from x 0 on ground whose top is at y 0; the generator spawns ahead, and
-	/// two destructors follow the camera: one below the ground, one far behind the player.
+	/// The player runs right from x 0 on ground whose top is at groundTop; the generator spawns
+	/// ahead, and two destructors follow the camera: one below the ground, one far behind the player.
 	/// </summary>
 	static void GameScene()
 	{
@@ -102,7 +104,7 @@ public static class Scenes
 		Make("personalMusic", null, 0f, 0f).AddComponent<personalMusic>().DirectoryToRead =
 			System.Environment.GetEnvironmentVariable("MUSIC_DIR") ?? System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile) + "/Music/";
 
-		GameObject player = Make("cobi", null, 0f, 0.5f);
+		GameObject player = Make("cobi", null, 0f, groundTop + 0.5f);
 		player.tag = "Player";
 		player.AddComponent<Animator>();
 		player.AddComponent<Rigidbody2D>().gravityScale = 5f;
@@ -128,9 +130,9 @@ public static class Scenes
 		Make("superPowerFlag", null, 0f, 3f).AddComponent<Animator>();
 		Label("textFlag", null, 0f, 3f);
 		Make("SPduration", null, 0f, 0f).AddComponent<GUITexture>();
-		Ground(Make("start", null, -10f, 0f), 42f);
+		Ground(Make("start", null, -10f, groundTop), 42f);
 
-		generator spawner = Make("generator", null, 30f, 0f).AddComponent<generator>();
+		generator spawner = Make("generator", null, 30f, groundTop).AddComponent<generator>();
 		spawner.gameObject.AddComponent<FollowCamera>().offset = 24f;
 		spawner.series1 = new[] { Ground(Engine.Prefab("groundPiece"), 22f) };
 		spawner.minTime1 = 1.2f;
@@ -148,8 +150,8 @@ public static class Scenes
 		spawner.maxTime3 = 8f;
 		spawner.items = new[] { "x1", "x2", "x5", "x10", "random" }.Select(tag => Item(tag, points, sounds)).ToArray();
 
-		Destructor("fall", 0f, -12f, new Vector2(80f, 4f));
-		Destructor("behind", -56f, 0f, new Vector2(2f, 80f));
+		Destructor("fall", 0f, groundTop - 12f, new Vector2(80f, 4f));
+		Destructor("behind", -56f, groundTop, new Vector2(2f, 80f));
 	}
 
 	static GameObject Make(string name, Transform parent, float x, float y)

@@ -64,7 +64,7 @@ public abstract class HostTest : System.IDisposable
 	/// <summary>The player drops into the destructor below the ground.</summary>
 	protected static void Fall()
 	{
-		Player.transform.position = new Vector3(Player.transform.position.x, -9f, 0f);
+		Player.transform.position = new Vector3(Player.transform.position.x, -10.7f, 0f);
 		Player.rigidbody2D.velocity = Vector3.zero;
 		Play("wait 0.3");
 	}

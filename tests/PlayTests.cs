@@ -36,7 +36,7 @@ public class PlayTests : HostTest
 		Start("GameScene2");
 		Play("wait 1");
 		Assert.InRange(Player.velocidad, 16.05f, 16.07f);
-		Assert.InRange(Player.transform.position.y, 0.49f, 0.51f);
+		Assert.InRange(Player.transform.position.y, -1.21f, -1.19f);
 		Assert.NotNull(GameObject.Find("hat0"));
 		Assert.Null(GameObject.Find("hat1"));
 		Assert.Null(GameObject.Find("helmet"));
@@ -57,7 +57,7 @@ public class PlayTests : HostTest
 	public void RandomItemShowsTheFlagAndGivesAPowerThatEnds()
 	{
 		GameObject random = StartWithoutItems()[4];
-		Drop(random, 0f);
+		Drop(random, -1.7f);
 		Play("wait 0.1");
 		Assert.True(Find<Animator>("superPowerFlag").GetBool("hasSuperPower"));
 		Assert.Equal(0.15f, Time.timeScale);
@@ -112,15 +112,15 @@ public class PlayTests : HostTest
 	public void PickupsGiveLettucesWithFloatingPointsAndCoinsCount()
 	{
 		Start("GameScene1");
-		for (int i = 0; i < 4; i++) Drop(generator.gen.items[i], 0f);
-		Drop(generator.gen.series3[0], 0f);
+		for (int i = 0; i < 4; i++) Drop(generator.gen.items[i], -1.7f);
+		Drop(generator.gen.series3[0], -1.7f);
 		Play("wait 0.1");
 		Assert.Equal(36, GameState.gs.puntuacionItems);
 		Assert.Contains("[text] points: +20", Output);
 		Assert.Equal(1, GameState.gs.coin);
 		Assert.Null(GameObject.Find("x1"));
 		GameState.gs.multiplicador = 1;
-		Drop(generator.gen.items[1], 0f);
+		Drop(generator.gen.items[1], -1.7f);
 		Play("wait 0.1");
 		Assert.Equal(44, GameState.gs.puntuacionItems);
 		Assert.Contains("[text] points: +8", Output);
@@ -158,9 +158,13 @@ public class PlayTests : HostTest
 		Assert.Contains("[dialog] ¿Problemas?", Output);
 		Start("GameScene1");
 		Camera.main.GetComponent<Score>().isEnd = true;
+		int vibrations = Output.Split("[vibrate]").Length;
 		Fall();
+		Play("wait 1");
 		Assert.Equal(10, GameState.gs.partidasCaidas);
 		Assert.True(Player.corriendo);
+		Assert.InRange(Player.transform.position.y, -1.21f, -1.19f);
+		Assert.Equal(vibrations + 1, Output.Split("[vibrate]").Length);
 	}
 
 	[Fact]
@@ -168,13 +172,13 @@ public class PlayTests : HostTest
 	{
 		Start("GameScene1");
 		float x = Player.transform.position.x;
-		Drop(generator.gen.series2[0], 0f);
-		Player.transform.position = new Vector3(x, 5f, 0f);
+		Drop(generator.gen.series2[0], -1.7f);
+		Player.transform.position = new Vector3(x, 3.3f, 0f);
 		Play("wait 0.2");
-		Assert.True(Player.rigidbody2D.velocity.y == 0f && Player.transform.position.y > 4f);
+		Assert.True(Player.rigidbody2D.velocity.y == 0f && Player.transform.position.y > 2.3f);
 		Assert.DoesNotContain("[sound] block falls", Output);
 		Player.IsGrow = true;
-		Player.transform.position = new Vector3(x, 5f, 0f);
+		Player.transform.position = new Vector3(x, 3.3f, 0f);
 		Play("wait 0.2");
 		Assert.Contains("[sound] block falls", Output);
 	}
