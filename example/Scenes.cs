@@ -60,7 +60,7 @@ public static class Scenes
 		Make("toast", null, 0f, 0f).AddComponent<Toast>();
 	}
 
-	/// <summary>Ten panels 9.6 apart on the bar; the tenth is the practice level.</summary>
+	/// <summary>Ten panels 9.6 apart on the bar; the tenth, the practice level, is PRO-only and the bar blocks it.</summary>
 	static void Levels()
 	{
 		MainCamera();
@@ -69,7 +69,7 @@ public static class Scenes
 		bar.levels = new GameObject[10];
 		for (int i = 0; i < 10; i++)
 		{
-			bar.levels[i] = Make(i < 9 ? "Level" + (i + 1) : "Level10_nolock", bar.transform, 9.6f * i, 0f);
+			bar.levels[i] = Make("Level" + (i + 1), bar.transform, 9.6f * i, 0f);
 			bar.levels[i].AddComponent<BoxCollider>().size = new Vector3(6f, 4f, 1f);
 			GameObject image = Make("image", bar.levels[i].transform, 0f, 0f);
 			image.AddComponent<Renderer>();

@@ -451,10 +451,10 @@ public class GameState : MonoBehaviour {
 		Scene9_block = PlayerPrefs.GetInt ("Scene9_block");//Etapa8
 		cobiAccesory = PlayerPrefs.GetInt ("cobiAccesory");
 		mute = PlayerPrefs.GetInt ("mute");
-		hat0 = PlayerPrefs.GetInt ("hat0");
+		hat0 = PlayerPrefs.GetInt ("hat0", 1);
 		hat1 = PlayerPrefs.GetInt ("hat1");
 		hat2 = PlayerPrefs.GetInt ("hat2");
-		hat3 = PlayerPrefs.GetInt ("hat3");
+		hat3 = PlayerPrefs.GetInt ("hat3", 1);
 		hat4 = PlayerPrefs.GetInt ("hat4");	
 		hat5 = PlayerPrefs.GetInt ("hat5");
 		hat6 = PlayerPrefs.GetInt ("hat6");	

@@ -290,7 +290,7 @@ public class PlayerControl : MonoBehaviour {
 			generator.gen.maxItemTime *= 2;
 		}
 		if (lessweight) {
-			lessweight = true;
+			lessweight = false;
 			fuerzaSalto = fuerzaSaltog;
 		}
 		if (isRocket) {
@@ -352,7 +352,7 @@ public class PlayerControl : MonoBehaviour {
 	void NewLife (Notification notification){
 		Handheld.Vibrate();
 		AudioSource.PlayClipAtPoint(newLife, Camera.main.transform.position, 0.5f);
-		// Respawn floats in: gravity drops to 1/8, then climbs 0.5 every 0.05 s until it passes
+		// Respawn floats in: gravity drops to 1/8, then climbs 0.5 every 0.05 s until it reaches
 		// the stored gravity.
 		rigidbody2D.gravityScale = rigidbody2D.gravityScale / 8;
 		retrieveGravity();
@@ -372,8 +372,8 @@ public class PlayerControl : MonoBehaviour {
 	}
 
 	void retrieveGravity(){
-		if (rigidbody2D.gravityScale <= gravity) {
-			rigidbody2D.gravityScale += 0.5f;
+		if (rigidbody2D.gravityScale < gravity) {
+			rigidbody2D.gravityScale = Mathf.Min(rigidbody2D.gravityScale + 0.5f, gravity);
 			Invoke ("retrieveGravity", 0.05f);
 		}
 	}

@@ -60,11 +60,17 @@ public class personalMusic : MonoBehaviour {
         WWW www = new WWW("file://" + path);
         AudioClip myAudioClip = www.audioClip;
         
-        while (!myAudioClip.isReadyToPlay)  
+        while (!myAudioClip.isReadyToPlay && www.error == null)  
             yield return www;
 
+        if (www.error != null)
+        {
+            MNP.HidePreloader();
+            yield break;
+        }
+
         AudioClip clip = www.GetAudioClip(false);
-        string[] parts = path.Split('\\');
+        string[] parts = path.Split('\\', '/');
         clip.name = parts[(parts.Length-1)];
         
         //Make the clip current music clip

@@ -36,8 +36,8 @@ public class scrollingBar: MonoBehaviour {
 	string[] es = new string[]{ "Bardenas Reales\n(España)", "Menorca\n(España)", "Ko Samui\n(Tailandia)", "Wulingyuan\n(China)", "Mar Serenidad\n(Luna)", "Manitoba\n(Canadá)", "Giza\n(Egipto)", "Cielo", "Ocean Beach\n(Miami)", "Nivel de práctica" };
 	string[] en = new string[]{ "Bardenas Reales\n(Spain)", "Menorca\n(Spain)", "Ko Samui\n(Thailand)", "Wulingyuan\n(China)", "Serenity Sea\n(Moon)", "Manitoba\n(Canada)", "Giza\n(Egypt)", "Sky", "Ocean Beach\n(Miami)", "Practice Level" };
 	/// <summary>
-	/// Pairs are Spanish then English. Unlocked text appears twice, at 2/3 and at 8/9, so progress
-	/// values 1 and 3 both read as unlocked.
+	/// Pairs are Spanish then English. Unlocked text appears twice, at 2/3 and at 8/9; progress
+	/// value 3, the PRO-only last slot, reads as the PRO text at 6/7.
 	/// </summary>
 	string[] text = new string[]{ "Atrás", "Go back", "Desbloqueado", "Unblocked", "Bloqueado", "Blocked", "Sólo en la\nversión PRO", "Only in the\nPRO version", "Desbloqueado", "Unblocked" };
 
@@ -346,7 +346,7 @@ public class scrollingBar: MonoBehaviour {
 			topText.Text = (x+1).ToString()+". "+(GameState.gs.lan == 0 ? text[6] : text[7]);
 			break;
 			case 3:
-			topText.Text = (x+1).ToString()+". "+(GameState.gs.lan == 0 ? text[8] : text[9]);
+			topText.Text = (x+1).ToString()+". "+(GameState.gs.lan == 0 ? text[6] : text[7]);
 			break;
 		}
 	}

@@ -51,6 +51,7 @@ public class MenuTests : HostTest
 	{
 		Play("load MainTitle", "wait 0.1");
 		GameState state = GameState.gs;
+		Assert.Equal(new[] { 1, 1 }, new[] { state.hat0, state.hat3 });
 		Play("load Options", "load MainTitle", "wait 0.1");
 		Assert.Same(state, GameState.gs);
 		string[] notSaved = { "coin", "lastItem", "lastSelectedScreen", "lastSelectedGuineaPig", "multiplicador", "lastScore" };

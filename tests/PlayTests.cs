@@ -17,9 +17,13 @@ public class PlayTests : HostTest
 		Assert.False(Camera.main.audio.isPlaying);
 		File.WriteAllText(folder + "song.mp3", "");
 		Play("load GameScene1", "wait 0.1");
-		Assert.Equal(folder + "song.mp3", Camera.main.audio.clip.name);
+		Assert.Equal("song.mp3", Camera.main.audio.clip.name);
 		Assert.True(Camera.main.audio.isPlaying);
 		Assert.Contains("[preloader] Cargando Música", Output);
+		Assert.False(MNP.preloader);
+		File.Delete(folder + "song.mp3");
+		File.CreateSymbolicLink(folder + "moved.mp3", folder + "gone.mp3");
+		Play("load GameScene1", "wait 0.1");
 		Assert.False(MNP.preloader);
 		GameState.gs.ownMusic = 0;
 		GameState.gs.Guardar();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -56,6 +57,10 @@ public class ScreenTests : HostTest
 		Assert.Equal("GameScene1", PlayerPrefs.GetString("levelToLoad"));
 		Assert.True(MNP.preloader);
 		Assert.Equal("ChooseGuineaPig", Application.loadedLevelName);
+		Play("load Levels", "wait 0.1");
+		Play(Enumerable.Repeat("tap right", 9).ToArray());
+		Assert.Contains("[text] top: 10. Only in the\nPRO version", Output);
+		Assert.NotNull(GameObject.Find("Level10_disable"));
 	}
 
 	[Fact]

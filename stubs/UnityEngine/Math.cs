@@ -69,4 +69,9 @@ namespace UnityEngine
 		internal Vector3 min { get { return center - size * 0.5f; } }
 		internal Vector3 max { get { return center + size * 0.5f; } }
 	}
+
+	public static class Mathf
+	{
+		public static float Min(float a, float b) { return a < b ? a : b; }
+	}
 }

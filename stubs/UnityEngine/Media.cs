@@ -37,16 +37,18 @@ namespace UnityEngine
 		public static float volume = 1f;
 	}
 
-	/// <summary>Reads a local file; its clip is ready to play at once.</summary>
+	/// <summary>Reads a local file; its clip is ready to play at once, or never where the file can't be read (error says why).</summary>
 	public class WWW
 	{
 		public AudioClip audioClip;
+		public string error;
 
 		public WWW(string url)
 		{
 			string path = url.Substring("file://".Length);
-			System.IO.File.ReadAllBytes(path);
 			audioClip = new AudioClip(path);
+			try { System.IO.File.ReadAllBytes(path); }
+			catch (System.Exception e) { error = e.Message; audioClip.isReadyToPlay = false; }
 		}
 
 		public AudioClip GetAudioClip(bool threeD) { return audioClip; }
