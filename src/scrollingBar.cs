@@ -343,8 +343,6 @@ public class scrollingBar: MonoBehaviour {
 			topText.Text = (x+1).ToString()+". "+(GameState.gs.lan == 0 ? text[2] : text[3]);
 			break;
 			case 2:
-			topText.Text = (x+1).ToString()+". "+(GameState.gs.lan == 0 ? text[6] : text[7]);
-			break;
 			case 3:
 			topText.Text = (x+1).ToString()+". "+(GameState.gs.lan == 0 ? text[6] : text[7]);
 			break;
