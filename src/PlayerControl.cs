@@ -305,7 +305,7 @@ public class PlayerControl : MonoBehaviour {
 		if (isSick) {
 			// Undoes bad lettuce: upright again, fixed rotation, and the ground-check radius back
 			// to 2.6 from 3.
-			transform.localEulerAngles = Vector4.zero;
+			transform.localEulerAngles = Vector3.zero;
 			rigidbody2D.fixedAngle = true;
 			comprobadorRadio = 2.6f;
 			isSick = false;

@@ -26,15 +26,6 @@ namespace UnityEngine
 		internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 	}
 
-	public struct Vector4
-	{
-		public float x, y, z, w;
-
-		public static Vector4 zero { get { return new Vector4(); } }
-
-		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-	}
-
 	/// <summary>Rotations are not applied, so only the identity is needed.</summary>
 	public struct Quaternion
 	{
