@@ -397,7 +397,7 @@ public class GameState : MonoBehaviour {
 	public void Cargar(){
 		// A key that was never saved reads as 0, or as an empty string for levelToLoad, which is
 		// how a fresh install starts.
-		wait4Video = PlayerPrefs.GetInt ("wait4Video") == 1 ? true : false;
+		wait4Video = PlayerPrefs.GetInt ("wait4Video") == 1;
 		// Restores the last value FixedUpdate wrote. This becomes the base that Time.time is added
 		// to.
 		timerSave = PlayerPrefs.GetInt("timer");

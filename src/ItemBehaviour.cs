@@ -83,7 +83,7 @@ public class ItemBehaviour : MonoBehaviour
 		}
 		GameObject text = Instantiate (pointsText, new Vector3 (transform.position.x + 1.5f, transform.position.y + 0.7f, transform.position.z), Quaternion.identity) as GameObject;	
 		EasyFontTextMesh textMesh = text.GetComponentInChildren<EasyFontTextMesh> ();
-		textMesh.Text = ("+"+num).ToString();
+		textMesh.Text = "+"+num;
 		textMesh.FontColorTop = col;
 	}
 	void isObject () {

@@ -76,7 +76,7 @@ public class personalMusic : MonoBehaviour {
         //Make the clip current music clip
         cameraAudio.Stop();
         cameraAudio.clip = clip;
-        cameraAudio.audio.Play();
+        cameraAudio.Play();
 
         #if UNITY_ANDROID
         MNP.HidePreloader();

@@ -12,7 +12,7 @@ public class resizegui: MonoBehaviour {
 	{
 		checkString();
 		// Scale is relative to a 1280-pixel-wide screen: a 1920-pixel width gives 1.5.
-		difference = ((float)Screen.width/12.8f)/100f;
+		difference = (Screen.width/12.8f)/100f;
 	}
 	
 	void checkString()
