@@ -6,7 +6,7 @@ using UnityEngine;
 public class resizegui: MonoBehaviour {
 	public float difference = 1f;
 	private string stringToEdit = string.Empty;
-	bool isE;
+	bool isCheatActive;
 
 	void FixedUpdate()
 	{
@@ -17,9 +17,9 @@ public class resizegui: MonoBehaviour {
 	
 	void checkString()
 	{
-		// While isE is set, from activation until stop runs 2.5 s later, input is not matched, so
-		// one code cannot fire twice.
-		if(!isE)
+		// While isCheatActive is set, from activation until stop runs 2.5 s later, input is not
+		// matched, so one code cannot fire twice.
+		if(!isCheatActive)
 		{
 			switch(stringToEdit.ToUpper())
 			{
@@ -77,7 +77,7 @@ public class resizegui: MonoBehaviour {
 
 	void cheatActivated()
 	{
-		isE = true;
+		isCheatActive = true;
 		// ACHIEVEMENT : COFRESBROS
 		Social.ReportProgress("YOUR_ACHIEVEMENT_ID_CHEAT", 100f, (bool success) => { });
 		// Putting the prompt back into the box clears the typed code, so it stops matching.
@@ -89,7 +89,7 @@ public class resizegui: MonoBehaviour {
 
 	void stop()
 	{
-		Toast.IS_ENABLED = isE = false;
+		Toast.IS_ENABLED = isCheatActive = false;
 	}
 	
 	void Start()
