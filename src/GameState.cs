@@ -114,7 +114,7 @@ public class GameState : MonoBehaviour {
 	public int ownMusic;
 	
 	//Remember the last notification saved by reminding the player to eat.
-	private ELANNotification parametrizedNotification5;
+	private ELANNotification hungryNotification;
 	
 	//Cheks if the level has been passed.
 	public int Level1Cleared;
@@ -286,14 +286,14 @@ public class GameState : MonoBehaviour {
 		language [39] = "You've already completed this level!";
 		// Opening the app cancels the reminders scheduled when the player last left through
 		// Update.
-		parametrizedNotification5 =  this.GetComponent<ELANNotification>();
+		hungryNotification =  this.GetComponent<ELANNotification>();
 		ELANManager.CancelRepeatingNotification();
 		ELANManager.CancelAllNotifications();
 		// GetComponent returns null when no ELANNotification is attached, so cancel is only called
 		// on a real component.
-		if(parametrizedNotification5!=null )
+		if(hungryNotification!=null )
 		{
-			parametrizedNotification5.cancel();
+			hungryNotification.cancel();
 		}
 		
 		
@@ -508,14 +508,14 @@ public class GameState : MonoBehaviour {
 				}
 				else
 				{
-					parametrizedNotification5 = new ELANNotification();
+					hungryNotification = new ELANNotification();
 					// lan 0 picks Spanish. Any other value picks English.
-					parametrizedNotification5.message =gs.lan == 0?"¡Tu cobaya está hambrienta!":"Your guinea pig is hungry!" ;
-					parametrizedNotification5.title = "Cobi Run";
-					parametrizedNotification5.delay = 43200;
-					parametrizedNotification5.repetition = 5;
-					parametrizedNotification5.useVibration = true;
-					parametrizedNotification5.send();
+					hungryNotification.message =gs.lan == 0?"¡Tu cobaya está hambrienta!":"Your guinea pig is hungry!" ;
+					hungryNotification.title = "Cobi Run";
+					hungryNotification.delay = 43200;
+					hungryNotification.repetition = 5;
+					hungryNotification.useVibration = true;
+					hungryNotification.send();
 				}
 				// Reached in both branches.
 				Application.Quit();
