@@ -31,7 +31,7 @@ public class PlayerControl : MonoBehaviour {
 	private bool lessweight;
 	private bool isRocket;
 	private bool isLaunching;
-	private bool times;
+	private bool jumpCounted;
 	private bool doubleitems;
 	private float fuerzaSaltog;
 	private float scaleg;
@@ -471,7 +471,7 @@ public class PlayerControl : MonoBehaviour {
 		// Landing re-enables the air jump and the jump sound.
 		if (enSuelo == true) {
 			canDoubleJump = false;
-			times = false;
+			jumpCounted = false;
 		}
 	}
 
@@ -484,11 +484,11 @@ public class PlayerControl : MonoBehaviour {
 				if (isRocket == false) {
 					// The jump sound and the jump counter fire at most once per landing, and never
 					// in level-5 scenes.
-					if (!Application.loadedLevelName.Contains ("5") && times == false) {	
+					if (!Application.loadedLevelName.Contains ("5") && jumpCounted == false) {	
                         audio.pitch = 1 + Random.Range (-0.05f, 0.07f);
 						totalSaltos++;
                         audio.Play ();
-						times = true;
+						jumpCounted = true;
 					}
 
 					rigidbody2D.velocity = new Vector2 (rigidbody2D.velocity.x, fuerzaSalto);	
