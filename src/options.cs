@@ -37,9 +37,9 @@ public class options: MonoBehaviour {
 			
 			if(Physics.Raycast(ray, out hit))
 			{
-				string ss = hit.collider.name;
+				string hitName = hit.collider.name;
 
-				if(ss.Contains("language"))
+				if(hitName.Contains("language"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					// Each toggle flips a 0/1 flag, rebuilds the labels so the ON/OFF text
@@ -50,7 +50,7 @@ public class options: MonoBehaviour {
 					checkLanguage();
 					GameState.gs.Guardar();
 				}
-				if(ss.Contains("notification"))
+				if(hitName.Contains("notification"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					if(GameState.gs.disableNot == 0) GameState.gs.disableNot = 1;
@@ -59,7 +59,7 @@ public class options: MonoBehaviour {
 					checkLanguage();
 					GameState.gs.Guardar();
 				}
-				if(ss.Contains("camera"))
+				if(hitName.Contains("camera"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					if(GameState.gs.cameraM == 0) GameState.gs.cameraM = 1;
@@ -68,7 +68,7 @@ public class options: MonoBehaviour {
 					checkLanguage();
 					GameState.gs.Guardar();
 				}
-				if(ss.Contains("music"))
+				if(hitName.Contains("music"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					if(GameState.gs.ownMusic == 0)
@@ -84,7 +84,7 @@ public class options: MonoBehaviour {
 					checkLanguage();
 					GameState.gs.Guardar();
 				}
-				if(ss.Contains("particle"))
+				if(hitName.Contains("particle"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					if(GameState.gs.disablePart == 0) GameState.gs.disablePart = 1;
@@ -93,7 +93,7 @@ public class options: MonoBehaviour {
 					checkLanguage();
 					GameState.gs.Guardar();
 				}
-				if(ss.Contains("cup"))
+				if(hitName.Contains("cup"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					// Casting Social.Active to PlayGamesPlatform assumes Play Games is the active
@@ -101,13 +101,13 @@ public class options: MonoBehaviour {
 					if (Social.localUser.authenticated) ((PlayGamesPlatform)Social.Active).ShowAchievementsUI();
 					else Social.localUser.Authenticate((bool success) => { });
 				}
-				if(ss.Contains("user"))
+				if(hitName.Contains("user"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					if (Social.localUser.authenticated) Social.ShowLeaderboardUI();
 					else Social.localUser.Authenticate((bool success) => { });
 				}
-				if(ss.Contains("stats"))
+				if(hitName.Contains("stats"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					float skill = 100f;
@@ -121,7 +121,7 @@ public class options: MonoBehaviour {
 					if(GameState.gs.lan == 0) new MobileNativeMessage("Estadísticas", "Habilidad del jugador : "+skill+"%\n"+"Mejor puntuación nivel 1: "+GameState.gs.maxDistance1+"m\n"+"Mejor puntuación nivel 2: "+GameState.gs.maxDistance2+"m\n"+"Mejor puntuación nivel 3: "+GameState.gs.maxDistance3+"m\n"+"Mejor puntuación nivel 4: "+GameState.gs.maxDistance4+"m\n"+"Mejor puntuación nivel 5: "+GameState.gs.maxDistance5+"m\n"+"Mejor puntuación nivel 6: "+GameState.gs.maxDistance6+"m\n"+"Mejor puntuación nivel 7: "+GameState.gs.maxDistance7+"m\n"+"Mejor puntuación nivel 8: "+GameState.gs.maxDistance8+"m\n"+"Mejor puntuación nivel 9: "+GameState.gs.maxDistance9+"m\n"+"Metros recorridos totales: "+GameState.gs.totalDistance+"m\n"+"Veces que te has caído: "+GameState.gs.partidasCaidas+"\n"+"Partidas que has jugado: "+GameState.gs.partidasJugadas+"\n"+"Saltos totales: "+GameState.gs.totalSaltos+"\n");
 					else new MobileNativeMessage("Stats", "Player skill : "+skill+"%\n"+"Best score level 1: "+GameState.gs.maxDistance1+"m\n"+"Best score level 2: "+GameState.gs.maxDistance2+"m\n"+"Best score level 3: "+GameState.gs.maxDistance3+"m\n"+"Best score level 4: "+GameState.gs.maxDistance4+"m\n"+"Best score level 5: "+GameState.gs.maxDistance5+"m\n"+"Best score level 6: "+GameState.gs.maxDistance6+"m\n"+"Best score level 7: "+GameState.gs.maxDistance7+"m\n"+"Best score level 8: "+GameState.gs.maxDistance8+"m\n"+"Best score level 9: "+GameState.gs.maxDistance9+"m\n"+"Total meters: "+GameState.gs.totalDistance+"m\n"+"Times you've fallen: "+GameState.gs.partidasCaidas+"\n"+"Times you've played: "+GameState.gs.partidasJugadas+"\n"+"Total jumps: "+GameState.gs.totalSaltos+"\n");
 				}
-				if(ss.Contains("back"))
+				if(hitName.Contains("back"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[1], Camera.main.transform.position, 1f);
 					StartCoroutine (loadLevel("MainTitle"));
@@ -134,10 +134,10 @@ public class options: MonoBehaviour {
 	/// The short delay lets the click clip start before the scene is replaced. The scene loads only
 	/// if it can be found, so an unknown name does nothing.
 	/// </summary>
-	IEnumerator loadLevel(string l)
+	IEnumerator loadLevel(string level)
 	{
 		yield return new WaitForSeconds(0.25f);
-		if(Application.CanStreamedLevelBeLoaded(l)) Application.LoadLevel(l);
+		if(Application.CanStreamedLevelBeLoaded(level)) Application.LoadLevel(level);
 	}
 
 	/// <summary>
@@ -177,29 +177,29 @@ public class options: MonoBehaviour {
 	/// </summary>
 	string states(int x)
 	{
-		string ss = null;
+		string state = null;
 
 		switch(x)
 		{
 			case 0:
-				ss = (GameState.gs.lan == 0) ? "Español" : "English";
+				state = (GameState.gs.lan == 0) ? "Español" : "English";
 				break;
 			case 1:
-				ss = (GameState.gs.disablePart == 1) ? "OFF" : "ON";
+				state = (GameState.gs.disablePart == 1) ? "OFF" : "ON";
 				break;
 			case 2:
-				ss = (GameState.gs.disableNot == 1) ? "OFF" : "ON";
+				state = (GameState.gs.disableNot == 1) ? "OFF" : "ON";
 				break;
 			case 3:
 				// Camera motion and particles show ON when the flag is 0. Own music is the
 				// opposite and shows ON when its flag is 1.
-				ss = (GameState.gs.cameraM == 1) ? "OFF" : "ON";
+				state = (GameState.gs.cameraM == 1) ? "OFF" : "ON";
 				break;
 			case 5:
-				ss = (GameState.gs.ownMusic == 1) ? "ON" : "OFF";
+				state = (GameState.gs.ownMusic == 1) ? "ON" : "OFF";
 				break;
 		}
 
-		return ss;
+		return state;
 	}
 }

@@ -89,11 +89,11 @@ public class scrollingBar: MonoBehaviour {
 			
 			if(Physics.Raycast(ray, out hit))
 			{
-				string ss = hit.collider.name;
+				string hitName = hit.collider.name;
 
-				if(ss.Contains("right")) moveToRight();
-				if(ss.Contains("left")) moveToLeft();
-				if(ss.Contains("Level") && !ss.Contains("disable"))
+				if(hitName.Contains("right")) moveToRight();
+				if(hitName.Contains("left")) moveToLeft();
+				if(hitName.Contains("Level") && !hitName.Contains("disable"))
 				{	
 					// Scale shows whether the panel was already pressed. The first tap shrinks it
 					// to 0.95, so later taps are ignored until the scene reloads.
@@ -105,7 +105,7 @@ public class scrollingBar: MonoBehaviour {
 						// The scene number is taken from the digits in the collider name, for
 						// example "Level3" gives "GameScene3". A name with no digits makes
 						// int.Parse throw.
-						GameState.gs.levelToLoad = "GameScene"+int.Parse(Regex.Replace(ss, "[^0-9]", string.Empty));
+						GameState.gs.levelToLoad = "GameScene"+int.Parse(Regex.Replace(hitName, "[^0-9]", string.Empty));
 						GameState.gs.Guardar();
 
 						if(GameState.gs.lan == 0) MNP.ShowPreloader("Preparando las Cobayas", "Cargando...");
@@ -113,19 +113,19 @@ public class scrollingBar: MonoBehaviour {
 						StartCoroutine(loadLevel("ChooseGuineaPig"));
 					}
 				}
-				if(ss.Contains("cup"))
+				if(hitName.Contains("cup"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					if (Social.localUser.authenticated) ((PlayGamesPlatform)Social.Active).ShowAchievementsUI();
 					else Social.localUser.Authenticate((bool success) => { });
 				}
-				if(ss.Contains("user"))
+				if(hitName.Contains("user"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					if (Social.localUser.authenticated) Social.ShowLeaderboardUI();
 					else Social.localUser.Authenticate((bool success) => { });
 				}
-				if(ss.Contains("back"))
+				if(hitName.Contains("back"))
 				{
 					AudioSource.PlayClipAtPoint(sounds[1], Camera.main.transform.position, 1f);
 					StartCoroutine (loadLevel("MainTitle"));
@@ -141,10 +141,10 @@ public class scrollingBar: MonoBehaviour {
 		}
 	}
 	
-	IEnumerator loadLevel(string l)
+	IEnumerator loadLevel(string level)
 	{
 		yield return new WaitForSeconds(0.25f);
-		if(Application.CanStreamedLevelBeLoaded(l)) Application.LoadLevel(l);
+		if(Application.CanStreamedLevelBeLoaded(level)) Application.LoadLevel(level);
 	}
 	
 	void updateBookmarks()
